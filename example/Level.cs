@@ -24,6 +24,7 @@ public static class Level {
 		p.car.AddComponent<Animation>().clip = new AnimationClip { length = 2f };
 		p.pistol = new GameObject("Pistol");
 		p.smg = new GameObject("SMG");
+		Make<Launcher>("launcher");
 		player.SendMessage("Start");
 		return p;
 	}
@@ -52,9 +53,10 @@ public static class Level {
 				}
 				p = Build(n = Application.loadedLevel);
 			}
-			Console.WriteLine("Level {0} | {1} | {2} | {3} | {4} | car camera {5}", n, p.countText.text,
+			Console.WriteLine("Level {0} | {1} | {2} | {3} | {4} | car camera {5} | ammo {6}", n, p.countText.text,
 				p.winText.enabled ? p.winText.text : "", p.pilotSpeech.text.Replace('\n', ' '),
-				p.smg.activeSelf ? "SMG" : "pistol", p.carCamera.enabled ? "on" : "off");
+				p.smg.activeSelf ? "SMG" : "pistol", p.carCamera.enabled ? "on" : "off",
+				GameObject.Find("launcher").GetComponent<Launcher>().ammo);
 		}
 	}
 }

@@ -35,6 +35,14 @@ public class PlayerTests {
 	}
 
 	[Fact]
+	public void AmmoFeedsLauncher() {
+		PlayerController p = Play(1);
+		Assert.False(Level.Walk(p, "Ammo").activeSelf);
+		Assert.Equal(1, GameObject.Find("launcher").GetComponent<Launcher>().ammo);
+		Assert.True(p.audio.isPlaying && p.audio.clip == p.ammoPickup);
+	}
+
+	[Fact]
 	public void SmgStaysOnNextLevel() {
 		PlayerController p = Play(1);
 		Assert.False(Level.Walk(p, "Gun").activeSelf || p.pistol.activeSelf);
