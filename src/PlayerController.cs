@@ -94,7 +94,7 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		/* If we collide with the car, and we've found everything, leave. */
-		if(other.gameObject.name == "Car" && count == targetObjects)
+		if(other.gameObject.name == "Car" && count >= targetObjects)
 		{
 			// Moves the player out of the way so the car camera scene plays without them.
 			transform.position = new Vector3(1262f, -10f, 1363f);
@@ -129,8 +129,6 @@ public class PlayerController : MonoBehaviour {
 			pickUpObjects.SetActive(true);
 		}
 		
-		// Uses >= while the car check needs count to equal targetObjects exactly, so overshooting
-		// the target still allows the helicopter exit.
 		if(other.gameObject.name == "HelicopteroCompleto" && count >= targetObjects)
 		{
 			transform.position = new Vector3(transform.position.x, -10f, transform.position.z);

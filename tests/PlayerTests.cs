@@ -63,6 +63,7 @@ public class PlayerTests {
 		Assert.Equal(level, Application.loadedLevel);
 		p.audio.PlayOneShot(p.ammoPickup);
 		Level.Walk(p, "PickUp");
+		Level.Walk(p, "PickUp");	/* One over the target */
 		Level.Walk(p, "Car");
 		Assert.Equal(1262f, p.transform.position.x);
 		Assert.False(p.winText.enabled || p.crosshair.enabled || p.audio.isPlaying);
