@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal static List<GameObject> all = new List<GameObject>();	/* Objects of the loaded level */
-		List<Component> parts = new List<Component>();
+		List<Component> components = new List<Component>();
 		public string tag;
 		public bool activeSelf = true;
 		public GameObject(string name) { this.name = name; all.Add(this); AddComponent<Transform>(); }
@@ -18,12 +18,12 @@ namespace UnityEngine {
 		public Transform transform { get { return GetComponent<Transform>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public static GameObject Find(string name) { return all.Find(g => g.activeSelf && g.name == name); }
-		public T AddComponent<T>() where T : Component, new() { T c = new T(); c.gameObject = this; parts.Add(c); return c; }
-		public T GetComponent<T>() where T : Component { return parts.Find(c => c is T) as T; }
+		public T AddComponent<T>() where T : Component, new() { T c = new T(); c.gameObject = this; components.Add(c); return c; }
+		public T GetComponent<T>() where T : Component { return components.Find(c => c is T) as T; }
 
 		/* Calls the named method, private ones too, on each component */
 		public void SendMessage(string method, object value = null) {
-			foreach (Component c in parts.ToArray()) {
+			foreach (Component c in components.ToArray()) {
 				MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (m != null) m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
 			}
